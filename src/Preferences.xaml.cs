@@ -372,7 +372,7 @@ namespace Mega_Lotto
             PrefWindowDialog.OpenQuestionMessage("Confirm Reset", "Are you sure you want to reset all preferences?");
             // dialogChoice is read right after OpenQuestionMessage, so that call has to return
             // only once the user chooses.
-            if (PrefWindowDialog.dialogChoice == DialogChoice.Yes)
+            if (PrefWindowDialog.dialogChoice == DialogWindow.DialogChoice.Yes)
             {
                 // Reset restores the defaults, but currentPreferences still holds the old values
                 // until rebuilt.
