@@ -145,8 +145,8 @@ namespace Mega_Lotto
 
         #region feed properties
 
-        private string megaResultsURL = "http://mdlottery.com/?feed=drawings&game=megaMillions";
-        private string narrativeURL = "http://feeds.feedburner.com/ohiolottery/mega-millions";
+        private string megaResultsURL = Mega_Lotto.Properties.Settings.Default.megaResultsURL;
+        private string narrativeURL = Mega_Lotto.Properties.Settings.Default.narrativeURL;
         private string[] monthNames = new string[] { "January", "February", "March", "April", "May", "June", "July", "August", "September", "October", "November", "December" };
 
         #endregion feed properties

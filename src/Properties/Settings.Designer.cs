@@ -2,7 +2,8 @@ namespace Mega_Lotto.Properties {
     
     /// <summary>
     /// The program's settings, in the form Visual Studio's settings designer writes. User-scoped
-    /// values persist per user through Save.
+    /// values persist per user through Save; the two feed addresses are application-scoped and
+    /// can be changed in the program's .exe.config (see App.config).
     /// </summary>
     internal sealed partial class Settings : global::System.Configuration.ApplicationSettingsBase {
         
@@ -491,6 +492,24 @@ namespace Mega_Lotto.Properties {
             }
             set {
                 this["betBounds"] = value;
+            }
+        }
+        
+        [global::System.Configuration.ApplicationScopedSettingAttribute()]
+        [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+        [global::System.Configuration.DefaultSettingValueAttribute("http://mdlottery.com/?feed=drawings&game=megaMillions")]
+        public string megaResultsURL {
+            get {
+                return ((string)(this["megaResultsURL"]));
+            }
+        }
+        
+        [global::System.Configuration.ApplicationScopedSettingAttribute()]
+        [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+        [global::System.Configuration.DefaultSettingValueAttribute("http://feeds.feedburner.com/ohiolottery/mega-millions")]
+        public string narrativeURL {
+            get {
+                return ((string)(this["narrativeURL"]));
             }
         }
     }
