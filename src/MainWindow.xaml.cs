@@ -226,6 +226,8 @@ namespace Mega_Lotto
             StatusImageTooltip = dataRequest;
             loadingGIFAnimation = (Storyboard)Resources["LoadingGIFAnimation"];
             loadingGIFAnimation.Begin();
+            // Detached first, so a restart through RestartRss leaves one handler on the timer.
+            rssInit_timer.Elapsed -= new ElapsedEventHandler(rssInit_timer_Tick);
             rssInit_timer.Elapsed += new ElapsedEventHandler(rssInit_timer_Tick);
             InitRssInitTimer(8000);
         }
@@ -374,14 +376,15 @@ namespace Mega_Lotto
         }
 
         /// <summary>
-        /// This resets the prize list and the winner flags each time, so results from an earlier
-        /// drawing never carry over.
+        /// This resets the prize list, the winner flags and the chosen clip each time, so results
+        /// from an earlier drawing and a clip chosen before never carry over.
         /// </summary>
         private void ApplyBetSettings()
         {
             prizes.Clear();
             winnerAny = false;
             winner150 = false;
+            preferredWav = null;
 
             //set wav assets
             #region set wav assets
