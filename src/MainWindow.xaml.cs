@@ -247,17 +247,17 @@ namespace Mega_Lotto
             // previous value, negative on a first run.
             if (settings.nextDrawingDateTime != nullRefDate)
             {
-                // System.Timers.Timer raises Elapsed on a thread-pool thread. That is why the bet
-                // window is reached through its Dispatcher below. The clock is converted to
-                // Eastern time so it can be compared with the stored drawing time, which is
-                // computed on the same basis.
+                // System.Timers.Timer raises Elapsed on a thread-pool thread. That is why this
+                // window and the bet window are reached through their Dispatchers below. The
+                // clock is converted to Eastern time so it can be compared with the stored drawing
+                // time, which is computed on the same basis.
                 localToAtlantaTime = TimeZoneInfo.ConvertTimeBySystemTimeZoneId(DateTime.Now, TimeZoneInfo.Local.Id, "Eastern Standard Time");
                 timeBeyondDrawing = localToAtlantaTime - settings.nextDrawingDateTime;
             }
 
             if (settings.isMinimized && timeBeyondDrawing.TotalMilliseconds >= 0)
             {
-                UnMinimize(null, null);
+                Dispatcher.Invoke(DispatcherPriority.Normal, new Action(() => { UnMinimize(null, null); }));
             }
 
             // Once the drawing time has passed, the bet window stays hidden until new results
