@@ -335,6 +335,7 @@ namespace Mega_Lotto
             {
                 if (ObtainPostDrawingNarrative())
                 {
+                    staleNarrativeDataRetries = 0;
                     // When the next drawing is six hours (21,600,000 ms) or more away, the timer
                     // sleeps six hours and recomputes. Otherwise it sleeps exactly until the
                     // drawing. That keeps the Int32 conversion far below its limit, e.g. 2 hours
@@ -362,7 +363,7 @@ namespace Mega_Lotto
                         StatusMessage = "Found stale data, retries in progress... Retry: " + staleNarrativeDataRetries.ToString() + " of 5";
                         StatusImageUri = exclamationUri;
                         StatusImageTooltip = stale;
-                        loadingGIFAnimation.Stop();
+                        Dispatcher.Invoke(DispatcherPriority.Normal, new Action(() => { loadingGIFAnimation.Stop(); }));
                         InitRssInitTimer(five_minutes);
                     }
                     else
@@ -563,12 +564,12 @@ namespace Mega_Lotto
         private void RetryDataRequest()
         {
             dataRequestRetries++;
-            loadingGIFAnimation.Stop();
+            Dispatcher.Invoke(DispatcherPriority.Normal, new Action(() => { loadingGIFAnimation.Stop(); }));
             StatusMessagePadding = leftOnly;
             StatusMessage = "A data request failed, retries in progress Retry: " + dataRequestRetries.ToString() + " of  4";
             StatusImageUri = exclamationUri;
             StatusImageTooltip = stale;
-            loadingGIFAnimation.Stop();
+            Dispatcher.Invoke(DispatcherPriority.Normal, new Action(() => { loadingGIFAnimation.Stop(); }));
             rssInit_timer.Stop();
             rssInit_timer.Interval = 20000;
             rssInit_timer.Start();
@@ -588,7 +589,7 @@ namespace Mega_Lotto
             StatusMessage = allRetriesFailed;
             StatusImageUri = exclamationUri;
             StatusImageTooltip = "The program is inactive Open Preferences and use the Re-Acitvate button";
-            loadingGIFAnimation.Stop();
+            Dispatcher.Invoke(DispatcherPriority.Normal, new Action(() => { loadingGIFAnimation.Stop(); }));
             rssInit_timer.Stop();
         }
 
@@ -696,7 +697,7 @@ namespace Mega_Lotto
                 }
                 else
                 {
-                    loadingGIFAnimation.Stop();
+                    Dispatcher.Invoke(DispatcherPriority.Normal, new Action(() => { loadingGIFAnimation.Stop(); }));
                     StatusMessagePadding = leftOnly;
                     StatusMessage = "Results for " + formattedDate + "\nJackpot info will follow when available";
                     StatusImageUri = checkmarkUri;
@@ -722,7 +723,7 @@ namespace Mega_Lotto
                 }
                 catch
                 {
-                    loadingGIFAnimation.Stop();
+                    Dispatcher.Invoke(DispatcherPriority.Normal, new Action(() => { loadingGIFAnimation.Stop(); }));
                     StatusMessagePadding = leftOnly;
                     StatusMessage = diskWriteError;
                     StatusImageUri = exclamationUri;
@@ -779,7 +780,7 @@ namespace Mega_Lotto
                     StatusMessage = diskWriteError;
                     StatusImageUri = exclamationUri;
                     StatusImageTooltip = writeError;
-                    loadingGIFAnimation.Stop();
+                    Dispatcher.Invoke(DispatcherPriority.Normal, new Action(() => { loadingGIFAnimation.Stop(); }));
                 }
 
             }
@@ -850,7 +851,7 @@ namespace Mega_Lotto
                 }
                 catch
                 {
-                    loadingGIFAnimation.Stop();
+                    Dispatcher.Invoke(DispatcherPriority.Normal, new Action(() => { loadingGIFAnimation.Stop(); }));
                     StatusMessagePadding = leftOnly;
                     StatusMessage = diskWriteError;
                     StatusImageUri = exclamationUri;
@@ -918,7 +919,7 @@ namespace Mega_Lotto
                 }
                 catch
                 {
-                    loadingGIFAnimation.Stop();
+                    Dispatcher.Invoke(DispatcherPriority.Normal, new Action(() => { loadingGIFAnimation.Stop(); }));
                     StatusMessagePadding = leftOnly;
                     StatusMessage = diskWriteError;
                     StatusImageUri = exclamationUri;
@@ -931,7 +932,7 @@ namespace Mega_Lotto
             // stale.
             if (narrativeDate == settings.lastDrawingDate || settings.lastDrawingDate == nullRefDate)
             {
-                loadingGIFAnimation.Stop();
+                Dispatcher.Invoke(DispatcherPriority.Normal, new Action(() => { loadingGIFAnimation.Stop(); }));
                 StatusMessagePadding = leftAndTop;
                 StatusMessage = "Results for" + everything[0];
                 StatusImageUri = checkmarkUri;
@@ -947,6 +948,10 @@ namespace Mega_Lotto
                 if (numberOfWinners == "1")
                 {
                     JackpotWinnersText = winnersSingular;
+                }
+                else
+                {
+                    JackpotWinnersText = "Jackpot winners";
                 }
 
                 JackpotWinners = numberOfWinners;
@@ -979,6 +984,7 @@ namespace Mega_Lotto
                 // With no resolver, loading the feed does not fetch external DTDs or entities.
                 xmlResultsDocument.XmlResolver = null;
                 xmlResultsDocument.Load(resultsResponse.GetResponseStream());
+                resultsResponse.Close();
 
                 XmlNodeList megaResultsNodes = xmlResultsDocument.SelectNodes("rss/channel/item");
                 
@@ -995,6 +1001,9 @@ namespace Mega_Lotto
                 // five minutes, five times, then deactivate the program.
                 if (ParseMegaRequest(title, winners))
                 {
+                    dataRequestRetry = false;
+                    dataRequestRetries = 0;
+                    staleMegaDataRetries = 0;
                     CalcNextDrawingDateTime(true);
                 }
                 else
@@ -1002,7 +1011,7 @@ namespace Mega_Lotto
                     if (staleMegaDataRetries < 5)
                     {
                         staleMegaDataRetries++;
-                        loadingGIFAnimation.Stop();
+                        Dispatcher.Invoke(DispatcherPriority.Normal, new Action(() => { loadingGIFAnimation.Stop(); }));
                         StatusMessagePadding = leftOnly;
                         StatusMessage = "Found stale drawing data, retries in progress... Retry: " + staleMegaDataRetries.ToString() + " of  5.";
                         StatusImageUri = exclamationUri;
@@ -1064,6 +1073,7 @@ namespace Mega_Lotto
                 XmlDocument xmlNarrativeDocument = new XmlDocument();
                 xmlNarrativeDocument.XmlResolver = null;
                 xmlNarrativeDocument.Load(narrativeResponse.GetResponseStream());
+                narrativeResponse.Close();
 
                 XmlNodeList narrativeNodes = xmlNarrativeDocument.SelectNodes("rss/channel/item");
 
@@ -1074,6 +1084,9 @@ namespace Mega_Lotto
                 // timer's wait uses current values.
                 String parsedData = ParseNarrativeResponse(description, title);
                 CalcNextDrawingDateTime(false);
+                // The request went through, stale or not, so a later failure counts from retry 1.
+                dataRequestRetry = false;
+                dataRequestRetries = 0;
 
                 if (parsedData == "")
                 {
@@ -1751,6 +1764,7 @@ namespace Mega_Lotto
             if (!isThisAppCompatible.compatibility())
             {
                 ApplicationClose(null, null);
+                return;
             }
 
             BoundsManagement checkApparentWindowProperties;
@@ -1763,6 +1777,7 @@ namespace Mega_Lotto
             {
                 MessageBox.Show(exc.Message);
                 ApplicationClose(null, null);
+                return;
             }
             
             // MinimizeManagement needs the logo's ActualWidth and ActualHeight, which are known

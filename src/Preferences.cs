@@ -38,7 +38,8 @@ namespace Mega_Lotto
             if (settings.autoStart || settings.selectiveAutoStart)
                 key.SetValue(name, pathToExe);
             else
-                key.DeleteValue(name);
+                key.DeleteValue(name, false);
+            key.Close();
         }
 
         /// <summary>

@@ -374,9 +374,9 @@ namespace Mega_Lotto
             // only once the user chooses.
             if (PrefWindowDialog.dialogChoice == DialogWindow.DialogChoice.Yes)
             {
-                // Reset restores the defaults, but currentPreferences still holds the old values
-                // until rebuilt.
+                // Reset restores the defaults, so the saved-value list is rebuilt from them.
                 settings.Reset();
+                BuildCurrentPreferecesList();
                 ResetMessage.Visibility =
                     System.Windows.Visibility.Visible;
                 // Disabled so the reset runs once per showing of this message.

@@ -73,6 +73,7 @@ namespace Compatibility
                 ("SOFTWARE\\Microsoft\\Windows NT\\CurrentVersion");
             // The OS is detected by searching for a substring of the registry's ProductName text.
             string WinOS = oSHKey.GetValue("ProductName").ToString();
+            oSHKey.Close();
             if (WinOS.IndexOf("Windows XP") != -1)
             {
                 result
