@@ -340,7 +340,7 @@ namespace Mega_Lotto
                     // sleeps six hours and recomputes. Otherwise it sleeps exactly until the
                     // drawing. That keeps the Int32 conversion far below its limit, e.g. 2 hours
                     // gives 7,200,000.
-                    if (timeUntilNextDrawing.TotalMilliseconds >= 21600000 || timeUntilNextDrawing.TotalMilliseconds ==3500)
+                    if (timeUntilNextDrawing.TotalMilliseconds >= six_hours || timeUntilNextDrawing.TotalMilliseconds ==3500)
                         InitRssInitTimer(six_hours);
                     else
                         InitRssInitTimer(Convert.ToInt32(timeUntilNextDrawing.TotalMilliseconds));
