@@ -25,7 +25,7 @@ namespace Mega_Lotto
 
         Rect nullRefBounds = new Rect(0, 0, 0, 0);
 
-        public BoundsManagement(TextBlock fauTitleBarOverlay, String preferredBoundsSettingName, Window originatingWindow)
+        public BoundsManagement(TextBlock fauxTitleBarOverlay, String preferredBoundsSettingName, Window originatingWindow)
         {
             try
             {
@@ -37,7 +37,7 @@ namespace Mega_Lotto
             {
                 throw new Exception("The " + preferredBoundsSettingName + " setting does not exist");
             }
-            fauxTitleBarOverlayRef = fauTitleBarOverlay;
+            fauxTitleBarOverlayRef = fauxTitleBarOverlay;
             preferredBoundsSetting = preferredBoundsSettingName;
             windowRef = originatingWindow;
 
@@ -115,7 +115,7 @@ namespace Mega_Lotto
                 (fauxTitleBar_MouseLeftButtonDown), true);
         }
 
-        public BoundsManagement(TextBlock fauTitleBarOverlay, String preferredBoundsSettingName, String origBoundsSettingName, Window originatingWindow)
+        public BoundsManagement(TextBlock fauxTitleBarOverlay, String preferredBoundsSettingName, String origBoundsSettingName, Window originatingWindow)
         {
             try
             {
@@ -135,7 +135,7 @@ namespace Mega_Lotto
             }
 
 
-            fauxTitleBarOverlayRef = fauTitleBarOverlay;
+            fauxTitleBarOverlayRef = fauxTitleBarOverlay;
 
             preferredBoundsSetting = preferredBoundsSettingName;
             origBoundsSetting = origBoundsSettingName;
@@ -169,7 +169,7 @@ namespace Mega_Lotto
         /// The unused string parameter separates this from the four-string-free overload that takes
         /// preferred, minimized and unused names.
         /// </summary>
-        public BoundsManagement(TextBlock fauTitleBarOverlay, String preferredBoundsSettingName, String origBoundsSettingName, String minimizedBoundsSettingName, String notUsed, Window originatingWindow)
+        public BoundsManagement(TextBlock fauxTitleBarOverlay, String preferredBoundsSettingName, String origBoundsSettingName, String minimizedBoundsSettingName, String notUsed, Window originatingWindow)
         {
             try
             {
@@ -197,7 +197,7 @@ namespace Mega_Lotto
             }
 
             windowRef = originatingWindow;
-            fauxTitleBarOverlayRef = fauTitleBarOverlay;
+            fauxTitleBarOverlayRef = fauxTitleBarOverlay;
 
             preferredBoundsSetting = preferredBoundsSettingName;
             origBoundsSetting = origBoundsSettingName;

@@ -76,21 +76,21 @@ namespace Mega_Lotto
 		/// <summary>
 		/// Null arguments are skipped, so callers can flip fewer than three buttons.
 		/// </summary>
-		public void ToggleButtonVisibility(Button btnOk, Button btnYes, Button btnNo)
+		public void ToggleButtonVisibility(Button firstButton, Button secondButton, Button thirdButton)
 		{
-			if (btnOk != null)
+			if (firstButton != null)
 			{
-				btnOk.Visibility = btnOk.Visibility == Visibility.Visible ? Visibility.Collapsed : Visibility.Visible;
+				firstButton.Visibility = firstButton.Visibility == Visibility.Visible ? Visibility.Collapsed : Visibility.Visible;
 			}
 
-			if (btnYes != null)
+			if (secondButton != null)
 			{
-				btnYes.Visibility = btnYes.Visibility == Visibility.Visible ? Visibility.Collapsed : Visibility.Visible;
+				secondButton.Visibility = secondButton.Visibility == Visibility.Visible ? Visibility.Collapsed : Visibility.Visible;
 			}
 
-			if (btnNo != null)
+			if (thirdButton != null)
 			{
-				btnNo.Visibility = btnNo.Visibility == Visibility.Visible ? Visibility.Collapsed : Visibility.Visible;
+				thirdButton.Visibility = thirdButton.Visibility == Visibility.Visible ? Visibility.Collapsed : Visibility.Visible;
 			}
 		}
 

@@ -1277,9 +1277,9 @@ namespace Mega_Lotto
 
         private void AnimateButtonPressEffect(object sender, MouseButtonEventArgs e)
         {
-            Image BetManagerImage = sender as Image;
+            Image pressedImage = sender as Image;
             
-            string imageName = BetManagerImage.Name;
+            string imageName = pressedImage.Name;
 
             // These guards match the tooltip states above. The bet manager waits for data and for
             // sound, and closing waits until the bet window is hidden.
@@ -1307,8 +1307,8 @@ namespace Mega_Lotto
                 Storyboard.SetTargetName(imageButtonAnimation.Children[i], imageName);
             }
 
-            double Y = Math.Round(Canvas.GetTop(BetManagerImage), 0, MidpointRounding.AwayFromZero);
-            double X = Math.Round(Canvas.GetLeft(BetManagerImage), 0, MidpointRounding.AwayFromZero);
+            double Y = Math.Round(Canvas.GetTop(pressedImage), 0, MidpointRounding.AwayFromZero);
+            double X = Math.Round(Canvas.GetLeft(pressedImage), 0, MidpointRounding.AwayFromZero);
 
             double modY = Y - 5;
             double modX = X + 3;

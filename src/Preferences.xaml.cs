@@ -215,7 +215,7 @@ namespace Mega_Lotto
             RoutedEventArgs e)
         {
             bool anyChange = false;
-            short clbIndex = 0;
+            short settingIndex = 0;
 
             // The last setting name is noHints; it is checked separately because it is a CheckBox,
             // not in the radio list.
@@ -230,14 +230,14 @@ namespace Mega_Lotto
             if (!anyChange)
                 foreach (RadioButton rb in preferencesRadioButtons)
                 {
-                    // clbIndex pairs each button with the setting name at the same position.
-                    if (rb.IsChecked != this.currentPreferences[settingNames[clbIndex]])
+                    // settingIndex pairs each button with the setting name at the same position.
+                    if (rb.IsChecked != this.currentPreferences[settingNames[settingIndex]])
                     {
                         anyChange = true;
                         break;
                     }
                     else
-                        ++clbIndex;
+                        ++settingIndex;
                 }
 
             if (anyChange)
@@ -404,9 +404,9 @@ namespace Mega_Lotto
             RoutedEventArgs e)
         {
             // Only an owner that implements IMainWindow can restart; otherwise nothing happens.
-            IMainWindow ower = this.Owner as IMainWindow;
-            if (ower != null)
-                ower.RestartRss();
+            IMainWindow owner = this.Owner as IMainWindow;
+            if (owner != null)
+                owner.RestartRss();
         }
     }
 }

@@ -44,18 +44,18 @@ namespace Compatibility
         {
             // This name identifies the program across processes. Every running copy must use the
             // same string for the duplicate check to work.
-            string strmutValue = "c0a76b5a-10ab-45y5-b9d9-d693faa6e7z9";
+            string mutexName = "c0a76b5a-10ab-45y5-b9d9-d693faa6e7z9";
             try
             {
                 // This throws when no mutex with this name exists yet, which means this is the
                 // first copy running.
-                Mutex.OpenExisting(strmutValue);
+                Mutex.OpenExisting(mutexName);
             }
             catch
             {
                 // The first copy creates and owns the mutex. It is kept in a static field so the
                 // mutex stays held while this process runs.
-                mutex = new Mutex(true, strmutValue);
+                mutex = new Mutex(true, mutexName);
                 return true;
             }
 
@@ -69,12 +69,12 @@ namespace Compatibility
         private Boolean Test_ForWindowsProductName()
         {
             RegistryKey localMachine = Registry.LocalMachine;
-            RegistryKey oSHKey = localMachine.OpenSubKey
+            RegistryKey currentVersionKey = localMachine.OpenSubKey
                 ("SOFTWARE\\Microsoft\\Windows NT\\CurrentVersion");
             // The OS is detected by searching for a substring of the registry's ProductName text.
-            string WinOS = oSHKey.GetValue("ProductName").ToString();
-            oSHKey.Close();
-            if (WinOS.IndexOf("Windows XP") != -1)
+            string productName = currentVersionKey.GetValue("ProductName").ToString();
+            currentVersionKey.Close();
+            if (productName.IndexOf("Windows XP") != -1)
             {
                 result
                     =
