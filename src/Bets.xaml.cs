@@ -32,7 +32,7 @@ namespace Mega_Lotto
             if (settings.noHints)
                 betHint.Visibility = Visibility.Collapsed;
 
-            BoundsManagement titleBar = new BoundsManagement(fauxTitleBarOverlay, "betBounds", this);
+            new BoundsManagement(fauxTitleBarOverlay, "betBounds", this);
         }
 
         /// <summary>

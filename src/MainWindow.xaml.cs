@@ -391,7 +391,7 @@ namespace Mega_Lotto
             #region set wav assets
             for (int i = 0; i < waveSetting.Length; i++)
             {
-                if((Boolean)settings[waveSetting[i]] == true)
+                if((Boolean)settings[waveSetting[i]])
                 {
                     switch (waveSetting[i])
                     {
@@ -874,7 +874,7 @@ namespace Mega_Lotto
             formattedResponse += titleNode.InnerText + "~";
             formattedResponse += descriptionNode.InnerText;
 
-            string postOHIOLotteryNarrative = formattedResponse.ToString().Replace("<br />", "~");
+            string postOHIOLotteryNarrative = formattedResponse.Replace("<br />", "~");
             string[] everything = postOHIOLotteryNarrative.Split(new char[] { '~' });
 
             everything[0] = everything[0].Trim().Replace("Draw Date:", "").Replace(",", " ").Replace("Winning Numbers:", "");
@@ -1390,7 +1390,7 @@ namespace Mega_Lotto
             cycleCount++;
             // Random.Next excludes its upper bound, so the target ranges from rangeTopLuckMax to
             // rangeBottomLuckMax - 1, e.g. 30 to 127.
-            luckMeterValueAnimation.To = (double)this.random.Next(rangeTopLuckMax, rangeBottomLuckMax);
+            luckMeterValueAnimation.To = this.random.Next(rangeTopLuckMax, rangeBottomLuckMax);
             luckMeterSliderContainer.BeginAnimation(Canvas.TopProperty, luckMeterValueAnimation);
 
             // Three cycles run 0.75 s apart. The next one then waits four hours unless Ctrl+L
@@ -1767,11 +1767,10 @@ namespace Mega_Lotto
                 return;
             }
 
-            BoundsManagement checkApparentWindowProperties;
             try
             {
-                checkApparentWindowProperties = new BoundsManagement(fauxTitleBarOverlay, "mainBounds", "mainOrigBounds",
-                                                         "minimizedBounds", string.Empty, this);
+                new BoundsManagement(fauxTitleBarOverlay, "mainBounds", "mainOrigBounds",
+                                     "minimizedBounds", string.Empty, this);
             }
             catch(Exception exc)
             {

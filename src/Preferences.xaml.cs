@@ -84,7 +84,7 @@ namespace Mega_Lotto
             //arrange embedded sounds as a collection to choose from for this window and the user's choice
             BuildDemoClipCollection();
 
-            BoundsManagement titleBar = new BoundsManagement(fauxTitleBarOverlay, "prefBounds", this);
+            new BoundsManagement(fauxTitleBarOverlay, "prefBounds", this);
 
             //used to bind to the TabControl.SelectedItem.Tag property to show the message of the selected tab
             tabBinding.Source = tabControl;
@@ -307,7 +307,7 @@ namespace Mega_Lotto
             bool oldValue = currentPreferences[radioSent.Name];
 
             //get the tag value of the tab item where the change was detected
-            string myTabItemHeaderType = (string)senderParent.Tag; ;
+            string myTabItemHeaderType = (string)senderParent.Tag;
 
             // Comparing to the saved value means reverting a choice restores the "current"
             // message.
@@ -348,7 +348,7 @@ namespace Mega_Lotto
             bool oldValue = currentPreferences[checkSent.Name];
 
             //get the tag value of the tab item where the change was detected
-            string myTabItemHeaderType = (string)senderParent.Tag; ;
+            string myTabItemHeaderType = (string)senderParent.Tag;
 
             if (oldValue != newValue)
             {
