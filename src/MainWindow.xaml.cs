@@ -569,7 +569,6 @@ namespace Mega_Lotto
             StatusMessage = "A data request failed, retries in progress Retry: " + dataRequestRetries.ToString() + " of  4";
             StatusImageUri = exclamationUri;
             StatusImageTooltip = stale;
-            Dispatcher.Invoke(DispatcherPriority.Normal, new Action(() => { loadingGIFAnimation.Stop(); }));
             rssInit_timer.Stop();
             rssInit_timer.Interval = 20000;
             rssInit_timer.Start();
